@@ -1,0 +1,5 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using GoogleMobileAds.Api;
+using GoogleMobileAds.Common;

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System;
+using Firebase;
+using Firebase.Database;
+using Firebase.Unity.Editor;
+/// <summary>
+/// Checks one universe's fighters, reading the child named universeReference + "fighter" + n for n
+/// = 1 up to the number of children.
+/// </summary>
+public class checkDatabase : MonoBehaviour
+{
+    public void checkDB(string universeReference)
+    {
+        FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-database.example/");
+        DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
+        FirebaseDatabase.DefaultInstance.GetReference(universeReference).GetValueAsync().ContinueWith(task => {
+            if (task.IsFaulted)
+            {
+            }
+            else if (task.IsCompleted)
+            {
+                DataSnapshot snapshot = task.Result;
+                for (int i = 0; i < snapshot.ChildrenCount; i++)
+                {
+                    // Fighter keys are numbered from 1, so index 0 maps to "fighter1".
+                    int c = i + 1;
+                    print("fighter index : " + snapshot.Child(universeReference + "fighter" + c));
+                    // GetValue(true) returns the exported form, so the flag is compared as text
+                    // and only the string "1" counts.
+                    if (snapshot.Child(universeReference + "fighter" + c).GetValue(true).ToString().Equals("1"))
+                    {
+                        continue;
+                    }
+                }
+            }
+            return;
+        });
+    }
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class exitBtn : MonoBehaviour {
+	public AudioClip click;
+	private AudioSource audioSource;
+
+	// Use this for initialization
+	void Start () {
+		// Needs an AudioSource on this GameObject.
+		audioSource = GetComponent<AudioSource> ();
+	}
+
+	public void exit(){
+		// Click sounds play only while globals.fx is on.
+		if (globals.fx) {
+			audioSource.PlayOneShot (click, 0.5f);
+		}
+		Application.Quit ();
+		PlayerPrefs.DeleteAll ();
+	}
+
+	public void levelSelect(string level){
+		if (globals.fx) {
+			audioSource.PlayOneShot (click, 0.5f);
+		}
+		SceneManager.LoadScene (level);
+	}
+}

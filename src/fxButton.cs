@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class fxButton : MonoBehaviour
+{
+    public Sprite characterContainerSprite;
+    public Sprite deadCharacterContainerSprite;
+
+    public AudioClip click;
+
+    private AudioSource audioSource;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        audioSource = GetComponent<AudioSource>();
+
+        checkSprite();        
+
+    }
+
+    /// <summary>
+    /// Toggles the shared fx flag first, so the sprite and click reflect the new state.
+    /// </summary>
+    public void fxBtnPressed()
+    {
+        globals.fxOn();
+        checkSprite();
+        // The click plays only when fx is now true, which other scripts treat as effects being
+        // muted.
+        if (globals.fx)
+        {
+            audioSource.PlayOneShot(click, .25f);
+        }
+    }
+
+    public void checkSprite()
+    {
+        if (globals.fx)
+        {
+            GetComponent<Image>().sprite = deadCharacterContainerSprite;
+        }
+        else
+        {
+            GetComponent<Image>().sprite = characterContainerSprite;
+        }
+    }
+}
