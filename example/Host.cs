@@ -1,6 +1,7 @@
 // The engine's host part: starts the game at main_stage, takes typed commands, runs the frames and
 // prints the screen.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -65,7 +66,7 @@ public class Host
                 Swipe(rest == "left" ? -1 : 1);
                 break;
             case "wait":
-                Engine.Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
+                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
                 break;
             case "show":
                 Show();
@@ -94,8 +95,7 @@ public class Host
             output.WriteLine("no button named " + name + (n > 1 ? " " + n : ""));
             return;
         }
-        Engine.Call(button.onClick.Invoke);
-        Engine.Step();
+        Engine.Step(button.onClick.Invoke);
     }
 
     /// <summary>Drags the pointer across half the screen over four frames.</summary>
@@ -111,17 +111,22 @@ public class Host
 
     void Show()
     {
-        output.WriteLine("== " + Engine.ActiveScene + " at " + Engine.Now.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " s");
+        output.WriteLine("== " + Engine.ActiveScene + " at " + Engine.Now.ToString("0.00", CultureInfo.InvariantCulture) + " s");
         foreach (var (go, depth) in Engine.Hierarchy())
         {
             string line = new string(' ', depth * 2) + go.name;
             if (go.tag != "Untagged") line += " #" + go.tag;
             Text text = go.GetComponent<Text>();
-            if (text != null) line += " \"" + text.text.Replace("\r\n", " / ") + "\"" + (text.enabled ? "" : " (hidden)");
+            if (text != null) line += " \"" + (text.text ?? "").Replace("\r\n", " / ") + "\"" + (text.enabled ? "" : " (hidden)");
             Image image = go.GetComponent<Image>();
             if (image != null && image.sprite != null) line += " [" + image.sprite.name + "]";
+            if (!(go.transform is RectTransform) && go.transform.position.magnitude > 0) line += " at " + go.transform.position;
+            Vector3 scale = go.transform.localScale;
+            if (scale.x != 1) line += " scale " + scale.x.ToString("0.##", CultureInfo.InvariantCulture);
+            CanvasGroup group = go.GetComponent<CanvasGroup>();
+            if (group != null) line += " alpha " + group.alpha.ToString("0.00", CultureInfo.InvariantCulture);
             float turn = go.transform.rotation.eulerAngles.z;
-            if (turn != 0) line += " @" + turn.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + "deg";
+            if (turn != 0) line += " @" + turn.ToString("0.0", CultureInfo.InvariantCulture) + "deg";
             VideoPlayer video = go.GetComponent<VideoPlayer>();
             if (video != null) line += " {" + video.url + (video.isPlaying ? " playing" : " stopped") + "}";
             output.WriteLine(line);

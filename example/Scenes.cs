@@ -14,6 +14,11 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("main_stage", MainStage);
+        Engine.RegisterScene("stats", Stats);
+        Engine.RegisterScene("universes", Universes);
+        Engine.RegisterScene("zenoh", Zenoh);
+        Engine.RegisterScene("godtube", GodTube);
+        foreach (int u in Tournament) Engine.RegisterScene("universe" + u, () => Universe(u));
     }
 
     /// <summary>A blank sprite; the same name gives the same sprite.</summary>

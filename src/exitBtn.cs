@@ -12,8 +12,8 @@ public class exitBtn : MonoBehaviour {
 	}
 
 	public void exit(){
-		// Click sounds play only while globals.fx is on.
-		if (globals.fx) {
+		// Click sounds play only while effects are on, that is while globals.fx is false.
+		if (!globals.fx) {
 			audioSource.PlayOneShot (click, 0.5f);
 		}
 		Application.Quit ();
@@ -21,7 +21,7 @@ public class exitBtn : MonoBehaviour {
 	}
 
 	public void levelSelect(string level){
-		if (globals.fx) {
+		if (!globals.fx) {
 			audioSource.PlayOneShot (click, 0.5f);
 		}
 		SceneManager.LoadScene (level);

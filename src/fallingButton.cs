@@ -21,7 +21,7 @@ public class fallingButton : MonoBehaviour {
 	
 		// Taps are ignored while fallReady is true.
 		if(ZenOhFalling.fallReady==false){
-			if (globals.fx) {
+			if (!globals.fx) {
 				audioSource.PlayOneShot(click, 0.5f);
 				audioSource.PlayOneShot (zenAppears, 0.5f);
 			}

@@ -26,9 +26,8 @@ public class fxButton : MonoBehaviour
     {
         globals.fxOn();
         checkSprite();
-        // The click plays only when fx is now true, which other scripts treat as effects being
-        // muted.
-        if (globals.fx)
+        // The click plays only when effects are now on, that is when fx is now false.
+        if (!globals.fx)
         {
             audioSource.PlayOneShot(click, .25f);
         }

@@ -38,9 +38,10 @@ public class languageButton : MonoBehaviour
             globals.changeLanguage(language);
             checkSprite();
         }
-        if (globals.fx)
+        if (!globals.fx)
         {
-            // The click sound plays at a quarter of full volume, and only while globals.fx is on.
+            // The click sound plays at a quarter of full volume, and only while effects are on
+            // (globals.fx false).
             audioSource.PlayOneShot(click, 0.25f);
         }
     }

@@ -17,7 +17,7 @@ public sealed class Session
     public readonly string Data;
     readonly Host host;
 
-    public Session(Action beforeStart = null)
+    public Session(Action<Session> beforeStart = null)
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Data = Path.Combine(folder, "data");
@@ -28,7 +28,7 @@ public sealed class Session
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(folder, "prefs.json"));
         marblelights.waitForDB = true;
         ZenOhFalling.fallReady = false;
-        beforeStart?.Invoke();
+        beforeStart?.Invoke(this);
         host = new Host(Output);
         host.Start();
     }
@@ -50,6 +50,8 @@ public sealed class Session
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);
+
+    public static int Count(string name) => Engine.Hierarchy().Count(h => h.go.name == name);
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 

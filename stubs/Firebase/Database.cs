@@ -74,12 +74,20 @@ namespace Firebase.Database
         public static FirebaseDatabase GetInstance(FirebaseApp app)
         {
             string folder = Environment.GetEnvironmentVariable("FIREBASE_DATA_DIR");
-            string file = Path.GetFullPath(Path.Combine(string.IsNullOrEmpty(folder) ? "." : folder, new Uri(app.DatabaseUrl).Host + ".json"));
+            string file = Path.GetFullPath(Path.Combine(string.IsNullOrEmpty(folder) ? "." : folder, Host(app.DatabaseUrl) + ".json"));
             lock (instances)
             {
                 if (!instances.TryGetValue(file, out FirebaseDatabase db)) instances[file] = db = new FirebaseDatabase(file);
                 return db;
             }
+        }
+
+        /// <summary>The URL's host as written (Uri would lower its case).</summary>
+        static string Host(string url)
+        {
+            int start = url.IndexOf("://", StringComparison.Ordinal);
+            string rest = start < 0 ? url : url.Substring(start + 3);
+            return rest.Split('/')[0];
         }
 
         public DatabaseReference RootReference => new DatabaseReference(this, "");
