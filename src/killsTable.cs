@@ -527,9 +527,11 @@ public class killsTable : MonoBehaviour
             return;
         }
 
-        // Each reload rebuilds the merged list from scratch. Clearing it here keeps fighters from
-        // the previous read out of the ranking while the eight reads come back.
+        // Each reload rebuilds the merged list and the survivors from scratch. Clearing them here
+        // keeps fighters from the previous read out of the ranking and the winner check while the
+        // eight reads come back.
         finalKillList.Clear();
+        aliveFighters.Clear();
 
         // A change to any one team re-reads all eight teams. The ranking needs every team, and the
         // done flags only release a redraw once all eight have reported again.
