@@ -1259,19 +1259,15 @@ public class godTube : MonoBehaviour
 
     public void next(GameObject go, string url)
     {
-        // The queue index advances only if another entry exists. For example, with 3 entries and
-        // listIndex 2, next does nothing.
-        if (listIndex + 1 >= toPlayList.Count)
+        // Like EndReached, this plays the queued entry at listIndex and then advances. For example,
+        // with 3 entries and listIndex 3, next does nothing. showPlayer starts playVideo for that
+        // clip, so nothing else is started here.
+        if (listIndex >= toPlayList.Count)
         {
             return;
         }
-        listIndex++;
         showPlayer(toPlayList[listIndex]);
-        
-        // showPlayer already starts playVideo for the queued clip. This second start uses the URL
-        // bound when the button listener was created, so the two coroutines load different
-        // sources.
-        StartCoroutine(playVideo(playBtn, go, url));
+        listIndex++;
     }
 
     public void preparePlayer(Button btn, bool playing)
