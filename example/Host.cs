@@ -88,8 +88,7 @@ public class Host
 
     void Click(string name, int n)
     {
-        Button button = Engine.Hierarchy().Select(h => h.go).Where(go => go.name == name)
-            .Select(go => go.GetComponent<Button>()).Where(b => b != null).Skip(n - 1).FirstOrDefault();
+        Button button = Engine.Hierarchy().Select(h => h.go).Where(go => go.name == name).Skip(n - 1).FirstOrDefault()?.GetComponent<Button>();
         if (button == null)
         {
             output.WriteLine("no button named " + name + (n > 1 ? " " + n : ""));

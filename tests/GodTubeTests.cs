@@ -122,7 +122,7 @@ public class GodTubeTests
         Assert.Equal("replay", Sprite("play"));
         s.Run("click fullscreen", "swipe left", "wait 1.2");
         Assert.Equal(0, Count("videoPlaner 1(Clone)"));
-        s.Run("click listItem(Clone) 5", "click fullscreen", "key D", "wait 1.2");
+        s.Run("click listItem(Clone) 5", "click fullscreen", "swipe right", "wait 1.2");
         Assert.Equal(0, Count("videoPlaner 1(Clone)"));
     }
 }

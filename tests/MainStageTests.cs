@@ -144,6 +144,14 @@ public class MainStageTests
     }
 
     [Fact]
+    public void WheelKeepsWaitingWhenItsDatabaseCannotBeReached()
+    {
+        var s = new Session(x => System.IO.File.Delete(System.IO.Path.Combine(x.Data, "YOUR-FIREBASE-PROJECT.firebaseio.com.json")));
+        s.Run("wait 0.5");
+        Assert.True(marblelights.waitForDB);
+    }
+
+    [Fact]
     public void WheelShowsANoticeForUniversesOutOfTheTournament()
     {
         var s = new Session();
