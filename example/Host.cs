@@ -131,6 +131,7 @@ public class Host
             output.WriteLine(line);
         }
         var sounds = Engine.TakeSounds();
-        if (sounds.Count > 0) output.WriteLine("sounds: " + string.Join(", ", sounds));
+        // Each clip once, in the order first played, with how often it played.
+        if (sounds.Count > 0) output.WriteLine("sounds: " + string.Join(", ", sounds.GroupBy(c => c).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key)));
     }
 }
