@@ -33,8 +33,6 @@ namespace Firebase.Database
 {
     public sealed class DatabaseError
     {
-        public DatabaseError(string message) { Message = message; }
-
         public string Message { get; }
     }
 
@@ -48,14 +46,9 @@ namespace Firebase.Database
 
     public sealed class ChildChangedEventArgs : EventArgs
     {
-        internal ChildChangedEventArgs(DataSnapshot snapshot, string previousChildName)
-        {
-            Snapshot = snapshot;
-            PreviousChildName = previousChildName;
-        }
+        internal ChildChangedEventArgs(DataSnapshot snapshot) { Snapshot = snapshot; }
 
         public DataSnapshot Snapshot { get; }
-        public string PreviousChildName { get; }
         public DatabaseError DatabaseError => null;
     }
 
@@ -182,12 +175,10 @@ namespace Firebase.Database
                     if (before.Json != after.Json) Raise(new ValueChangedEventArgs(after));
                     return;
                 }
-                string previous = null;
                 foreach (DataSnapshot child in after.Children)
                 {
                     DataSnapshot old = before.Child(child.Key);
-                    if (old.Exists && old.Json != child.Json) Raise(new ChildChangedEventArgs(child, previous));
-                    previous = child.Key;
+                    if (old.Exists && old.Json != child.Json) Raise(new ChildChangedEventArgs(child));
                 }
             }
 
@@ -216,8 +207,6 @@ namespace Firebase.Database
         }
 
         internal string Path { get; }
-
-        public string Key => Path.Length == 0 ? null : Path.Substring(Path.LastIndexOf('/') + 1);
 
         internal static string Join(string path, string child)
         {
@@ -256,7 +245,7 @@ namespace Firebase.Database
 
         public string Key { get; }
 
-        public bool Exists => node != null;
+        internal bool Exists => node != null;
 
         internal string Json => node?.ToJsonString();
 

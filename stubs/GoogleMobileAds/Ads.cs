@@ -13,22 +13,9 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdSize
-    {
-        public AdSize(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
+    public class AdSize { }
 
-        public int Width { get; }
-        public int Height { get; }
-    }
-
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 

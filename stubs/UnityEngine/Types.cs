@@ -18,7 +18,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -100,7 +99,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
-        public static float time => (float)Engine.Now;
     }
 
     public static class Debug
@@ -116,7 +114,7 @@ namespace UnityEngine
         public static void Quit() => Engine.QuitRequested = true;
     }
 
-    public enum KeyCode { None, A, D, LeftArrow, RightArrow, Escape }
+    public enum KeyCode { None, A, D }
 
     public static class Input
     {
