@@ -18,12 +18,15 @@ public class Host
         this.output = output;
     }
 
+    /// <summary>The sample databases in stubs/Firebase/data of the checkout that built the example.</summary>
+    public static string DatabaseFolder =>
+        typeof(Host).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "DatabaseFolder").Value;
+
     public static int Main()
     {
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("FIREBASE_DATA_DIR")))
         {
-            string folder = typeof(Host).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "DatabaseFolder").Value;
-            Environment.SetEnvironmentVariable("FIREBASE_DATA_DIR", folder);
+            Environment.SetEnvironmentVariable("FIREBASE_DATA_DIR", DatabaseFolder);
         }
         var host = new Host(Console.Out);
         host.Start();

@@ -22,8 +22,7 @@ public sealed class Session
         string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Data = Path.Combine(folder, "data");
         Directory.CreateDirectory(Data);
-        string sample = typeof(Host).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "DatabaseFolder").Value;
-        foreach (string file in Directory.GetFiles(sample)) File.Copy(file, Path.Combine(Data, Path.GetFileName(file)));
+        foreach (string file in Directory.GetFiles(Host.DatabaseFolder)) File.Copy(file, Path.Combine(Data, Path.GetFileName(file)));
         Environment.SetEnvironmentVariable("FIREBASE_DATA_DIR", Data);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(folder, "prefs.json"));
         marblelights.waitForDB = true;
