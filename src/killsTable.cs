@@ -568,8 +568,8 @@ public class killsTable : MonoBehaviour
                 break;
         }
 
-        // aliveFighters builds up across calls. A single survivor is only detected when the lists
-        // gathered so far hold exactly one fighter who is not erased.
+        // aliveFighters builds up across calls. The winner is decided only once all eight teams
+        // are in, below.
         foreach (fighterObject fighter in list)
         {
             if (!fighter.Erased) //if not erased, an object that is erased cannot be winner
@@ -578,17 +578,17 @@ public class killsTable : MonoBehaviour
             }
         }
 
-        // With zero or several survivors the winner image is left as it was.
-        if (aliveFighters.Count == 1) //if only one is left then someone won
-        {
-            winner.GetComponent<Image>().sprite = aliveFighters[0].Image;
-        }
-
         finalKillList.AddRange(list);
         // Only the call that completes the set of eight teams passes this check. Earlier calls
         // just add their fighters and return.
         if (u2done && u3done && u4done && u6done && u7done && u9done && u10done && u11done)
         {
+            // With zero or several survivors the winner image is left as it was.
+            if (aliveFighters.Count == 1) //if only one is left then someone won
+            {
+                winner.GetComponent<Image>().sprite = aliveFighters[0].Image;
+            }
+
             List<GameObject> mostKillsFightersList = new List<GameObject>();
 
             foreach (Transform child in mostKillsFightersContainer.transform)

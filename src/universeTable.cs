@@ -414,6 +414,9 @@ public class universeTable : MonoBehaviour {
             }
         });
 
+            // InitializeFirebase runs again from HandleChildChanged, so the handler is removed first
+            // to keep exactly one subscription.
+            reference.ChildChanged -= HandleChildChanged;
             reference.ChildChanged += HandleChildChanged;
         }
         /// <summary>
@@ -436,6 +439,8 @@ public class universeTable : MonoBehaviour {
     public void killCount(uniObj obj)
     {
 
+        // Reloads can overlap, so a universe's new entry takes the place of the one already held.
+        finalUniverseList.RemoveAll(u => u.Universe == obj.Universe);
         finalUniverseList.Add(obj);
     }
     /// <summary>

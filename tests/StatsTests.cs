@@ -82,6 +82,36 @@ public class StatsTests
     }
 
     [Fact]
+    public void MostKillsShowNoWinnerWhileTwoFightersStandInDifferentTeams()
+    {
+        Open(s => s.Edit(Kills, root => EraseAllBut(root, "fighter01", 7, 2)));
+        Assert.Equal("nowinner", Sprite("winner"));
+    }
+
+    [Fact]
+    public void StandingsListEachUniverseOnceAfterRepeatedAndCombinedEdits()
+    {
+        var s = Open();
+        foreach (string fighter in new[] { "fighter1", "fighter2" })
+        {
+            s.Edit(Standings, root => root["universes"]["universe3"][fighter]["erased"] = "1");
+            s.Run("wait 0.2");
+        }
+        Assert.Equal(new[] { "u7badge", "u6badge", "u11badge", "u2badge", "u4badge", "u3badge", "u10badge" },
+            Enumerable.Range(1, 7).Select(i => Sprite("row" + i)));
+        s.Edit(Standings, root =>
+        {
+            root["universes"]["universe6"]["fighter1"]["erased"] = "1";
+            root["universes"]["totalKills"]["universe6"] = "6";
+        });
+        s.Run("wait 0.2");
+        Assert.Equal(new[] { "u7badge", "u11badge", "u2badge", "u4badge", "u6badge", "u3badge", "u10badge" },
+            Enumerable.Range(1, 7).Select(i => Sprite("row" + i)));
+        Assert.Equal(("8", "Kill Count : 6"), (Texts("standings", 4)[0], Texts("standings", 4)[2].Split("\r\n")[4]));
+        Assert.Equal("FIGHTERS LEFT : 56", Text("fightersLeft"));
+    }
+
+    [Fact]
     public void EditsRedrawBothBoards()
     {
         var s = Open();
