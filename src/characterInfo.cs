@@ -131,6 +131,9 @@ public class characterInfo : MonoBehaviour {
                     }
                 }
             };
+        // InitializeFirebase runs again from HandleChildChanged, so the handler is removed first
+        // to keep exactly one subscription.
+        universe.ChildChanged -= HandleChildChanged;
         universe.ChildChanged += HandleChildChanged;
 
         fighter1Ref.GetValueAsync().ContinueWith(task => {
@@ -601,6 +604,10 @@ public class characterInfo : MonoBehaviour {
 			Debug.LogError(args.DatabaseError.Message);
 			return;
 		}
+		// The reload adds every fighter again, so the popup lists start empty.
+		charactersinfo.Clear ();
+		names.Clear ();
+		killNames.Clear ();
 		InitializeFirebase ();
 	}
 

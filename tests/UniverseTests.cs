@@ -81,6 +81,13 @@ public class UniverseTests
         Assert.Contains("U3 Fighter 5", Text("eliminations"));
         s.Run("click close");
         Assert.Equal(0, Count("characterinfo(Clone)"));
+        s.Edit("fighters-db.example", root =>
+        {
+            root["universes"]["universe7"]["fighter5"]["name"] = "Renamed";
+            root["universes"]["universe7"]["fighter5"]["info"] = "New info.";
+        });
+        s.Run("wait 0.2", "click info5");
+        Assert.Equal(("Name : Renamed", "CHARACTER INFO : New info."), (Text("name"), Text("infotext")));
     }
 
     [Fact]
