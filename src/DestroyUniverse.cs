@@ -102,7 +102,8 @@ public class DestroyUniverse : MonoBehaviour
          
 
         // The stored flag is 1 while a universe stands and 0 once erased; a missing key reads as
-        // standing. These snapshots are taken once, so any later change counts as new.
+        // standing. A snapshot takes the stored value once its universe's flash starts, so each
+        // change flashes once.
         u2b4 = PlayerPrefs.GetInt("u2Erased", 1);
 
         
@@ -491,8 +492,9 @@ public class DestroyUniverse : MonoBehaviour
 
 
 
-        // Any change below "universes" reruns the whole setup, which adds another ValueChanged and
-        // ChildChanged handler each time.
+        // Any change below "universes" reruns the whole setup, which adds another ValueChanged
+        // handler each time; the ChildChanged handler stays single.
+        reference.ChildChanged -= HandleChildChanged;
         reference.ChildChanged += HandleChildChanged;
   
     }
@@ -504,8 +506,8 @@ public class DestroyUniverse : MonoBehaviour
             Debug.LogError(args.DatabaseError.Message);
             return;
         }
-        // A fresh re-read reapplies every universe, but a universe already stored as erased still
-        // differs from its snapshot and flashes again.
+        // A fresh re-read reapplies every universe; one that has already flashed matches its
+        // snapshot and just gets its destroyed sprite.
         InitializeFirebase();
     }
 
@@ -529,6 +531,7 @@ public class DestroyUniverse : MonoBehaviour
 
         if (u2b4 != u2)
         {
+            u2b4 = u2;
             isChanged = true;
             // The first argument is the badge's position in the hierarchy; the second is its slot
             // in the sprite lists.
@@ -537,42 +540,49 @@ public class DestroyUniverse : MonoBehaviour
 
         if (u3b4 != u3)
         {
+            u3b4 = u3;
             StartCoroutine(uniErased(universeBadges[7], 1));
             isChanged = true;
         }
 
         if (u4b4 != u4)
         {
+            u4b4 = u4;
             StartCoroutine(uniErased(universeBadges[2], 2));
             isChanged = true;
         }
 
         if (u6b4 != u6)
         {
+            u6b4 = u6;
             StartCoroutine(uniErased(universeBadges[6], 3));
             isChanged = true;
         }
 
         if (u7b4 != u7)
         {
+            u7b4 = u7;
             StartCoroutine(uniErased(universeBadges[0], 4));
             isChanged = true;
         }
 
         if (u9b4 != u9)
         {
+            u9b4 = u9;
             StartCoroutine(uniErased(universeBadges[8], 5));
             isChanged = true;
         }
 
         if (u10b4 != u10)
         {
+            u10b4 = u10;
             StartCoroutine(uniErased(universeBadges[1], 6));
             isChanged = true;
         }
 
         if (u11b4 != u11)
         {
+            u11b4 = u11;
             StartCoroutine(uniErased(universeBadges[4], 7));
             isChanged = true;
         }

@@ -35,10 +35,24 @@ public class ZenohTests
         s.Run("wait 4.2");
         Assert.Equal("u9destroyed", Sprite("badge9"));
         Assert.Equal("u10badge", Sprite("badge10"));
+        // An edit while the screen is open doesn't flash universe9 again.
+        s.Edit("game-database.example", root => root["universes"]["universe3"]["fighter1"]["erased"] = "1");
+        s.Run("wait 0.7");
+        Assert.Equal(("u9destroyed", 0), (Sprite("badge9"), Count("effect(Clone)")));
+        Assert.DoesNotContain("destroy", Engine.TakeSounds());
         s.Run("load zenoh", "wait 0.1");
         Assert.Equal("u9destroyed", Sprite("badge9"));
         Assert.Equal(0, Count("effect(Clone)"));
         Assert.DoesNotContain("destroy", Engine.TakeSounds());
+        // A second erasure on a later start: universe9 is destroyed at once and universe2 flashes alone.
+        s.Edit("game-database.example", root =>
+        {
+            foreach (var fighter in root["universes"]["universe2"].AsObject()) fighter.Value["erased"] = "1";
+        });
+        s.Restart();
+        s.Run("load zenoh", "wait 0.1");
+        Assert.Equal(("u9destroyed", 1), (Sprite("badge9"), Count("effect(Clone)")));
+        Assert.Equal(new[] { "destroy" }, Engine.TakeSounds().Where(c => c == "destroy"));
     }
 
     [Fact]
