@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Firebase;
 using Firebase.Database;
 using Firebase.Unity.Editor;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Shows which universes are erased, flashing any badge whose stored erased flag changed since the
@@ -169,8 +170,8 @@ public class DestroyUniverse : MonoBehaviour
             }
         };
 
-        // The continuation runs on a worker thread, so the PlayerPrefs and sprite calls below run
-        // off Unity's main thread.
+        // Each continuation runs on Unity's main thread, where the PlayerPrefs and sprite calls below
+        // are allowed.
         u7ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -216,7 +217,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u6ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -256,7 +257,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u2ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -295,7 +296,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u3ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -334,7 +335,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
 
         u4ref.GetValueAsync().ContinueWith(task => {
@@ -374,7 +375,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u9ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -412,7 +413,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u11ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -450,7 +451,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         u10ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -488,7 +489,7 @@ public class DestroyUniverse : MonoBehaviour
 
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
 
 

@@ -7,6 +7,7 @@ using Firebase.Database;
 using Firebase;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Turns this object to a chosen angle, then either loads the level given to SetLevelName or, for
@@ -84,7 +85,7 @@ public class arrow_spin : MonoBehaviour
                   marblelights.waitForDB = false;
               }
               return;
-          });
+          }, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     public void checkDBOnce()
@@ -120,7 +121,7 @@ public class arrow_spin : MonoBehaviour
                   marblelights.waitForDB = false;
               }
               return;
-          });
+          }, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     IEnumerator fadeIn()

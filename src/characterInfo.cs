@@ -6,6 +6,7 @@ using Firebase;
 using Firebase.Unity.Editor;
 using Firebase.Database;
 using GoogleMobileAds.Api;
+using System.Threading.Tasks;
 
 public class characterInfo : MonoBehaviour {
 	public List<GameObject> characters;
@@ -181,7 +182,7 @@ public class characterInfo : MonoBehaviour {
                     marblelights.waitForDB = false;
 
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter2Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -229,7 +230,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter3Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -275,7 +276,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter4Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -322,7 +323,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter5Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -368,7 +369,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter6Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -413,7 +414,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter7Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -459,7 +460,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter8Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -505,7 +506,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter9Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -550,7 +551,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter10Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
 			} else if (task.IsCompleted) {
@@ -596,7 +597,7 @@ public class characterInfo : MonoBehaviour {
 
 
             }
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 	}
 
 	void HandleChildChanged(object sender, ChildChangedEventArgs args) {

@@ -3,6 +3,7 @@ using System;
 using Firebase;
 using Firebase.Database;
 using Firebase.Unity.Editor;
+using System.Threading.Tasks;
 /// <summary>
 /// Checks one universe's fighters, reading the child named universeReference + "fighter" + n for n
 /// = 1 up to the number of children.
@@ -34,7 +35,7 @@ public class checkDatabase : MonoBehaviour
                 }
             }
             return;
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
     }
     void Update()
     {

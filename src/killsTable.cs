@@ -5,6 +5,7 @@ using System;
 using Firebase;
 using Firebase.Database;
 using Firebase.Unity.Editor;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Reads every team's fighters from the database and fills the winner image and the five most-kills
@@ -190,7 +191,8 @@ public class killsTable : MonoBehaviour
             }
         };
 
-        // GetValueAsync completes off the main thread, and the eight reads finish in any order.
+        // GetValueAsync completes off the main thread, and the eight reads finish in any order; each
+        // continuation runs back on the main thread.
         // The done flags, not call order, decide when the merged ranking is drawn.
         u7Reference.GetValueAsync().ContinueWith(task => {
             // A faulted read does nothing and leaves u7done false. The top-five panel is then not
@@ -245,7 +247,7 @@ public class killsTable : MonoBehaviour
                 u7done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u6rReference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -283,7 +285,7 @@ public class killsTable : MonoBehaviour
                 u6done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u2Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -321,7 +323,7 @@ public class killsTable : MonoBehaviour
                 u2done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u3Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -359,7 +361,7 @@ public class killsTable : MonoBehaviour
                 u3done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u4Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -397,7 +399,7 @@ public class killsTable : MonoBehaviour
                 u4done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u9Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -435,7 +437,7 @@ public class killsTable : MonoBehaviour
                 u9done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u11Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -473,7 +475,7 @@ public class killsTable : MonoBehaviour
                 u11done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         u10Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
@@ -511,7 +513,7 @@ public class killsTable : MonoBehaviour
                 u10done = true;
                 killCount(tempList);
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
         // InitializeFirebase runs again from HandleChildChanged, so removing the handler first
         // keeps exactly one subscription. Without this, every change would add a handler, and one
         // edit would start several full reloads.

@@ -4,6 +4,7 @@ using Firebase;
 using Firebase.Unity.Editor;
 using Firebase.Database;
 using UnityEngine.UI;
+using System.Threading.Tasks;
 
 public class universeDestroyed : MonoBehaviour {
 	/// <summary>
@@ -97,7 +98,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe4Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe2 = root.Child("universe2");
 		universe2.GetValueAsync().ContinueWith(task => {
@@ -112,7 +113,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe11Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe3 = root.Child("universe3");
 		universe3.GetValueAsync().ContinueWith(task => {
@@ -127,7 +128,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe8Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe4 = root.Child("universe4");
 		universe4.GetValueAsync().ContinueWith(task => {
@@ -143,7 +144,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe3Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe5 = root.Child("universe5");
 		universe5.GetValueAsync().ContinueWith(task => {
@@ -159,7 +160,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe12Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe6 = root.Child("universe6");
 		universe6.GetValueAsync().ContinueWith(task => {
@@ -175,7 +176,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe7Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe7 = root.Child("universe7");
 		universe7.GetValueAsync().ContinueWith(task => {
@@ -191,7 +192,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe1Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe8 = root.Child("universe8");
 		universe8.GetValueAsync().ContinueWith(task => {
@@ -207,7 +208,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe6Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe9 = root.Child("universe9");
 		universe9.GetValueAsync().ContinueWith(task => {
@@ -223,7 +224,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe9Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe10 = root.Child("universe10");
 		universe10.GetValueAsync().ContinueWith(task => {
@@ -239,7 +240,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe2Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe11 = root.Child("universe11");
 		universe11.GetValueAsync().ContinueWith(task => {
@@ -255,7 +256,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe5Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 
 		DatabaseReference universe12 = root.Child("universe12");
 		universe12.GetValueAsync().ContinueWith(task => {
@@ -271,7 +272,7 @@ public class universeDestroyed : MonoBehaviour {
 					universe.GetComponent<Image>().sprite = universe10Erased;
 				}
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext());
 		
 
         // This guard keeps the handler from being subscribed again when HandleChildChanged re-runs

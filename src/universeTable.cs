@@ -5,6 +5,7 @@ using Firebase;
 using Firebase.Database;
 using Firebase.Unity.Editor;
 using System;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Standings board: reads eight universe nodes under "universes", counts each one's remaining
@@ -83,8 +84,8 @@ public class universeTable : MonoBehaviour {
     void Update()
     {
         
-        // ContinueWith callbacks may run off the main thread, where Unity UI calls are not
-        // allowed. They only set flags, and the UI is written here on the main thread.
+        // ContinueWith callbacks run on the main thread. They only set flags and fill the list, and
+        // the UI is written here.
         if(u2done && u3done && u4done && u6done && u7done && u9done && u10done && u11done)
         {
             // Uses uniObj's own comparison. The result is the board order.
@@ -190,7 +191,7 @@ public class universeTable : MonoBehaviour {
                     }
 
                 }
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
 
             
             universe7Ref.GetValueAsync().ContinueWith(task => {
@@ -224,7 +225,7 @@ public class universeTable : MonoBehaviour {
                 }
                     count = 0;
             }
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
 
         // Same steps as the universe 7 read. Only the number, names, totalKills index and badge
         // differ.
@@ -252,7 +253,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe2Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -279,7 +280,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe3Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -305,7 +306,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe4Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -331,7 +332,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe9Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -357,7 +358,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe11Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -384,7 +385,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
         universe10Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
@@ -412,7 +413,7 @@ public class universeTable : MonoBehaviour {
                 }
                 count = 0;
             }
-        });
+        }, TaskScheduler.FromCurrentSynchronizationContext());
 
             // InitializeFirebase runs again from HandleChildChanged, so the handler is removed first
             // to keep exactly one subscription.
