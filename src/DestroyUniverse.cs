@@ -52,6 +52,8 @@ public class DestroyUniverse : MonoBehaviour
     private GameObject spawnPoint;
     public GameObject zenOh;
 
+    private bool listening;
+
     public bool u2done;
     public bool u3done;
     public bool u4done;
@@ -153,8 +155,9 @@ public class DestroyUniverse : MonoBehaviour
         DatabaseReference u10ref = reference.Child("universe10");
         DatabaseReference u11ref = reference.Child("universe11");
 
-        // Error and snapshot branches are empty, so this handler has no effect on state.
-        reference.ValueChanged += (object sender2, ValueChangedEventArgs e2) =>
+        // Error and snapshot branches are empty, so this handler has no effect on state. It is
+        // added on the first run only, as this method runs again on every change.
+        if (!listening) reference.ValueChanged += (object sender2, ValueChangedEventArgs e2) =>
         {
             if (e2.DatabaseError != null)
             {
@@ -169,12 +172,14 @@ public class DestroyUniverse : MonoBehaviour
 
             }
         };
+        listening = true;
 
         // Each continuation runs on Unity's main thread, where the PlayerPrefs and sprite calls below
         // are allowed.
         u7ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -222,6 +227,7 @@ public class DestroyUniverse : MonoBehaviour
         u6ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -262,6 +268,7 @@ public class DestroyUniverse : MonoBehaviour
         u2ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -301,6 +308,7 @@ public class DestroyUniverse : MonoBehaviour
         u3ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -341,6 +349,7 @@ public class DestroyUniverse : MonoBehaviour
         u4ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -380,6 +389,7 @@ public class DestroyUniverse : MonoBehaviour
         u9ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -418,6 +428,7 @@ public class DestroyUniverse : MonoBehaviour
         u11ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -456,6 +467,7 @@ public class DestroyUniverse : MonoBehaviour
         u10ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -493,8 +505,8 @@ public class DestroyUniverse : MonoBehaviour
 
 
 
-        // Any change below "universes" reruns the whole setup, which adds another ValueChanged
-        // handler each time; the ChildChanged handler stays single.
+        // Any change below "universes" reruns the whole setup; the ValueChanged and ChildChanged
+        // handlers stay single.
         reference.ChildChanged -= HandleChildChanged;
         reference.ChildChanged += HandleChildChanged;
   

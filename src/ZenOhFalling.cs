@@ -11,6 +11,7 @@ public class ZenOhFalling : MonoBehaviour
     public AudioClip backingTrack;
     public AudioSource audioSource;
     public static bool fallReady=false;
+    private bool soundPlayed;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,7 +24,9 @@ public class ZenOhFalling : MonoBehaviour
         if(fallReady==true){
             // Scaled by deltaTime, so speed is units per second.
             transform.Translate(Vector3.down*Time.deltaTime*speed);
-            if(globals.fx==false){
+            // The sounds start once, on the first frame of the fall.
+            if(globals.fx==false && !soundPlayed){
+                soundPlayed = true;
                 audioSource.PlayOneShot(backingTrack, 0.15f);
                 audioSource.PlayOneShot(zenAppears, 0.15f);
             }

@@ -66,6 +66,7 @@ public class arrow_spin : MonoBehaviour
           {
               if (task.IsFaulted)
               {
+                  Debug.LogError(task.Exception.Message);
               }
               else if (task.IsCompleted)
               {
@@ -99,6 +100,7 @@ public class arrow_spin : MonoBehaviour
           {
               if (task.IsFaulted)
               {
+                  Debug.LogError(task.Exception.Message);
               }
               else if (task.IsCompleted)
               {
@@ -181,9 +183,9 @@ public class arrow_spin : MonoBehaviour
             audioSource.loop = false;
         }
 
-        // Abs and % 360 let targets outside 0 to 360 match, e.g. a target of -90 against a z of
-        // 270 differs by 360, which gives 0.
-        while (Mathf.Abs(transform.rotation.eulerAngles.z - toAngle) % 360 >= 0.1)
+        // DeltaAngle takes the short way round, so targets outside 0 to 360 match, e.g. a target
+        // of -90 against a z of 270 differs by 0, and a z just below 360 is close to a target of 0.
+        while (Mathf.Abs(Mathf.DeltaAngle(transform.rotation.eulerAngles.z, toAngle)) >= 0.1)
         {
 
             float fromAngle = transform.rotation.eulerAngles.z;
@@ -196,7 +198,7 @@ public class arrow_spin : MonoBehaviour
 
             if (!fadingOut)
             {
-                fadeOut();
+                StartCoroutine(fadeOut());
 
                 fadingOut = true;
             }
@@ -244,13 +246,14 @@ public class arrow_spin : MonoBehaviour
     {
         string sceneName = textObject.scene.name;
 
+        // A notice placed in the scene is hidden and kept, so it can be cloned again.
         if (sceneName != null)
         {
-            Destroy(textObject.gameObject);
+            textObject.SetActive(false);
         }
 
-        // Destroy takes effect at the end of the frame, so textObject can still be cloned here.
         GameObject text = Instantiate(textObject, tr);
+        text.SetActive(true);
 
         text.GetComponentInChildren<Text>().text = "This universe is not paticipating in the tournament.";
 

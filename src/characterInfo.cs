@@ -41,6 +41,7 @@ public class characterInfo : MonoBehaviour {
 
     public AudioClip click;
     private AudioSource audioSource;
+    private bool listening;
 
     void Awake() {
 
@@ -55,7 +56,10 @@ public class characterInfo : MonoBehaviour {
         characterSprites.Add(fighter8);
         characterSprites.Add(fighter9);
 
-        charactersinfo = new List<string> ();
+        // One entry per fighter, so getInfo fills slot i whatever order the reads finish in.
+        charactersinfo = new List<string> (new string[10]);
+        names = new List<string> (new string[10]);
+        killNames = new List<string> (new string[10]);
         int firstTime = PlayerPrefs.GetInt ("firstTime", 1);
 
         if (firstTime == 1) {
@@ -120,7 +124,8 @@ public class characterInfo : MonoBehaviour {
         DatabaseReference fighter9Ref = universe.Child ("fighter9");
         DatabaseReference fighter10Ref = universe.Child ("fighter10");
 
-        universe.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
+        // InitializeFirebase runs again from HandleChildChanged, so this listener is added once.
+        if (!listening) universe.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
                 if (e2.DatabaseError != null)
                 {
                     Debug.LogError(e2.DatabaseError.Message);
@@ -132,6 +137,7 @@ public class characterInfo : MonoBehaviour {
                     }
                 }
             };
+        listening = true;
         // InitializeFirebase runs again from HandleChildChanged, so the handler is removed first
         // to keep exactly one subscription.
         universe.ChildChanged -= HandleChildChanged;
@@ -140,6 +146,7 @@ public class characterInfo : MonoBehaviour {
         fighter1Ref.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             } else if (task.IsCompleted) {
 
                 DataSnapshot snapshot = task.Result;
@@ -177,7 +184,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                     setName(0,name);
-                    getInfo(snapshot.Child("info").GetValue(true).ToString(), snapshot.Child("name").GetValue(true).ToString(), snapshot.Child("eliminated").GetValue(true).ToString());
+                    getInfo(0, snapshot.Child("info").GetValue(true).ToString(), snapshot.Child("name").GetValue(true).ToString(), snapshot.Child("eliminated").GetValue(true).ToString());
                 killCount(0, snapshot.Child("killCount").GetValue(true).ToString());
                     marblelights.waitForDB = false;
 
@@ -185,6 +192,7 @@ public class characterInfo : MonoBehaviour {
         }, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter2Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
 
                 DataSnapshot snapshot = task.Result;
@@ -224,7 +232,7 @@ public class characterInfo : MonoBehaviour {
                 }
               
                 setName(1, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(1, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(1, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -233,6 +241,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter3Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -270,7 +279,7 @@ public class characterInfo : MonoBehaviour {
                 }
 
                 setName(2, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(2, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(2, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -279,6 +288,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter4Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -317,7 +327,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(3, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(3, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(3, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -326,6 +336,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter5Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -363,7 +374,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(4, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(4, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(4, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -372,6 +383,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter6Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -408,7 +420,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(5, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(5, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(5, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -417,6 +429,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter7Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -454,7 +467,7 @@ public class characterInfo : MonoBehaviour {
                 }
 
                 setName(6, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(6, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(6, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -463,6 +476,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter8Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
 
                 DataSnapshot snapshot = task.Result;
@@ -500,7 +514,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(7, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(7, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(7, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -509,6 +523,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter9Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
                 DataSnapshot snapshot = task.Result;
                 string name = snapshot.Child("name").GetValue(true).ToString();
@@ -545,7 +560,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(8, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(8, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(8, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -554,6 +569,7 @@ public class characterInfo : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext());
 		fighter10Ref.GetValueAsync().ContinueWith(task => {
 			if (task.IsFaulted) {
+				Debug.LogError(task.Exception.Message);
 			} else if (task.IsCompleted) {
 
                 DataSnapshot snapshot = task.Result;
@@ -591,7 +607,7 @@ public class characterInfo : MonoBehaviour {
                         break;
                 }
                 setName(9, name);
-                getInfo(snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
+                getInfo(9, snapshot.Child ("info").GetValue(true).ToString(), snapshot.Child ("name").GetValue(true).ToString (), snapshot.Child ("eliminated").GetValue (true).ToString ());
                 killCount(9, snapshot.Child("killCount").GetValue(true).ToString());
                 marblelights.waitForDB = false;
 
@@ -605,21 +621,17 @@ public class characterInfo : MonoBehaviour {
 			Debug.LogError(args.DatabaseError.Message);
 			return;
 		}
-		// The reload adds every fighter again, so the popup lists start empty.
-		charactersinfo.Clear ();
-		names.Clear ();
-		killNames.Clear ();
 		InitializeFirebase ();
 	}
 
 	public void checkSnapshot(DataSnapshot task) {
 
 	}
-	public void getInfo(string info,string name,string erased) {
+	public void getInfo(int i,string info,string name,string erased) {
        
-		charactersinfo.Add (info);
-        names.Add(name);
-        killNames.Add(erased);
+		charactersinfo [i] = info;
+        names[i] = name;
+        killNames[i] = erased;
 	}
     public void killCount(int i,string kill_count)
     {

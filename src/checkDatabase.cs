@@ -17,6 +17,7 @@ public class checkDatabase : MonoBehaviour
         FirebaseDatabase.DefaultInstance.GetReference(universeReference).GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {

@@ -17,7 +17,7 @@ public class exitBtn : MonoBehaviour {
 			audioSource.PlayOneShot (click, 0.5f);
 		}
 		Application.Quit ();
-		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.Save ();
 	}
 
 	public void levelSelect(string level){

@@ -30,9 +30,9 @@ public class fallingButton : MonoBehaviour {
 
 		// Needs an object tagged spawnPoint in the scene.
 		spawnPoint = GameObject.FindGameObjectWithTag ("spawnPoint");
-		Instantiate (zenOh, spawnPoint.transform.position, spawnPoint.transform.rotation);
+		GameObject go = Instantiate (zenOh, spawnPoint.transform.position, spawnPoint.transform.rotation);
 
-		zenOh.transform.localScale = new Vector3 (.8f, .8f, .8f);
+		go.transform.localScale = new Vector3 (.8f, .8f, .8f);
 		StartCoroutine (MyCoroutine ());
 
 		}

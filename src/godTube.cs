@@ -672,7 +672,8 @@ public class godTube : MonoBehaviour
     void Update()
     {
 
-        if (!fsscreenBool)
+        // Swipes dismiss a docked player, so they count only while one exists.
+        if (!fsscreenBool && playerExists)
         {
             swipeVideo();
         }
@@ -782,8 +783,7 @@ public class godTube : MonoBehaviour
                     {
                         Button forBTN = c.GetComponent<Button>();
                         // The forward and rewind listeners capture the URL of the clip that
-                        // created the player. Later clips played through the else branch do not
-                        // rebind them.
+                        // created the player; rewind restarts the clip that is loaded now.
                         AddNextListener(forBTN, instantiatedPlayer, videoObj.VideoURL);
                     }
 
@@ -851,6 +851,8 @@ public class godTube : MonoBehaviour
 
             }
 
+            // Stopped first, as previous does, so playVideo starts the new clip and shows pause.
+            screen.Stop();
             StartCoroutine(playVideo(playBtn, instantiatedPlayer, videoObj.VideoURL));
         }
     }
@@ -1251,10 +1253,10 @@ public class godTube : MonoBehaviour
     public void previous(GameObject go, string url)
     {
         // Stopping first resets the clip position, so the following playVideo restarts the same
-        // URL from the beginning. The URL is the one captured when the button was wired, the first
-        // clip shown in this player.
+        // URL from the beginning: the clip loaded in the player now, not the one captured when the
+        // button was wired.
         videoPlayer2.Stop();
-        StartCoroutine(playVideo(playBtn, go, url)); 
+        StartCoroutine(playVideo(playBtn, go, videoPlayer2.url)); 
     }
 
     public void next(GameObject go, string url)

@@ -36,6 +36,7 @@ public class killsTable : MonoBehaviour
                        universe11Sprites;
 
     private List<fighterObject> finalKillList, aliveFighters;
+    private bool listening;
 
     public List<Sprite> containerSprites;
 
@@ -176,9 +177,9 @@ public class killsTable : MonoBehaviour
         DatabaseReference u10Reference = databaseReference.Child("universe10");
         DatabaseReference u11Reference = databaseReference.Child("universe11");
 
-        // This listener does nothing with the children it walks, and it is attached again each
-        // time InitializeFirebase runs, because nothing removes it.
-        databaseReference.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
+        // This listener does nothing with the children it walks. InitializeFirebase runs again
+        // from HandleChildChanged, so it is attached on the first run only.
+        if (!listening) databaseReference.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
             if (e2.DatabaseError != null)
             {
                 Debug.LogError(e2.DatabaseError.Message);
@@ -190,15 +191,17 @@ public class killsTable : MonoBehaviour
                 }
             }
         };
+        listening = true;
 
         // GetValueAsync completes off the main thread, and the eight reads finish in any order; each
         // continuation runs back on the main thread.
         // The done flags, not call order, decide when the merged ranking is drawn.
         u7Reference.GetValueAsync().ContinueWith(task => {
-            // A faulted read does nothing and leaves u7done false. The top-five panel is then not
+            // A faulted read is logged and leaves u7done false. The top-five panel is then not
             // redrawn until a later reload succeeds for every team.
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -251,6 +254,7 @@ public class killsTable : MonoBehaviour
         u6rReference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -289,6 +293,7 @@ public class killsTable : MonoBehaviour
         u2Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -327,6 +332,7 @@ public class killsTable : MonoBehaviour
         u3Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -365,6 +371,7 @@ public class killsTable : MonoBehaviour
         u4Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -403,6 +410,7 @@ public class killsTable : MonoBehaviour
         u9Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -441,6 +449,7 @@ public class killsTable : MonoBehaviour
         u11Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -479,6 +488,7 @@ public class killsTable : MonoBehaviour
         u10Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -531,9 +541,11 @@ public class killsTable : MonoBehaviour
 
         // Each reload rebuilds the merged list and the survivors from scratch. Clearing them here
         // keeps fighters from the previous read out of the ranking and the winner check while the
-        // eight reads come back.
+        // eight reads come back, and clearing the flags keeps reads of an unfinished round from
+        // completing this one.
         finalKillList.Clear();
         aliveFighters.Clear();
+        u2done = u3done = u4done = u6done = u7done = u9done = u10done = u11done = false;
 
         // A change to any one team re-reads all eight teams. The ranking needs every team, and the
         // done flags only release a redraw once all eight have reported again.
@@ -669,8 +681,8 @@ public class killsTable : MonoBehaviour
                 }
 
             }
-            // Resetting all flags and the merged list means the next redraw waits for a fresh read
-            // of all eight teams.
+            // Resetting all flags, the merged list and the survivors means the next redraw waits
+            // for a fresh read of all eight teams.
             u2done = false;
             u3done = false;
             u4done = false;
@@ -680,6 +692,7 @@ public class killsTable : MonoBehaviour
             u10done = false;
             u11done = false;
             finalKillList.Clear();
+            aliveFighters.Clear();
             mostKillsFightersList.Clear();
             // This clears the list passed in by the caller, which is that team's local list from
             // its read.

@@ -82,6 +82,7 @@ public class universeDestroyed : MonoBehaviour {
 		// leaves that tile's sprite unchanged.
 		universe1.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				// The database key and the tile do not share a number. universe1 goes to index 3
@@ -103,6 +104,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe2 = root.Child("universe2");
 		universe2.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				if (snapshot.Child("universe2erased").GetValue(true).ToString().Equals("0")){
@@ -118,6 +120,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe3 = root.Child("universe3");
 		universe3.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				if (snapshot.Child("universe3erased").GetValue(true).ToString().Equals("0")){
@@ -133,6 +136,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe4 = root.Child("universe4");
 		universe4.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -149,6 +153,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe5 = root.Child("universe5");
 		universe5.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -165,6 +170,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe6 = root.Child("universe6");
 		universe6.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -181,6 +187,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe7 = root.Child("universe7");
 		universe7.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -197,6 +204,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe8 = root.Child("universe8");
 		universe8.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -213,6 +221,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe9 = root.Child("universe9");
 		universe9.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -229,6 +238,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe10 = root.Child("universe10");
 		universe10.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -245,6 +255,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe11 = root.Child("universe11");
 		universe11.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				
@@ -261,6 +272,7 @@ public class universeDestroyed : MonoBehaviour {
 		DatabaseReference universe12 = root.Child("universe12");
 		universe12.GetValueAsync().ContinueWith(task => {
 			if(task.IsFaulted){
+				Debug.LogError(task.Exception.Message);
 			}else if(task.IsCompleted){
 				DataSnapshot snapshot = task.Result;
 				

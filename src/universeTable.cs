@@ -44,6 +44,7 @@ public class universeTable : MonoBehaviour {
     /// them. Each universe read takes a fixed index from this list.
     /// </summary>
     public List<int> totalKillsList = new List<int>();
+    private bool listening;
     /// <summary>
     /// Each read sets its flag when it completes. Update redraws only when all eight are true, then
     /// clears them, so there is one redraw per full round of reads.
@@ -160,7 +161,8 @@ public class universeTable : MonoBehaviour {
             DatabaseReference universe10Ref = reference.Child("universe10");
             DatabaseReference universe11Ref = reference.Child("universe11");
 
-            reference.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
+            // InitializeFirebase runs again from HandleChildChanged, so this listener is added once.
+            if (!listening) reference.ValueChanged += (object sender2, ValueChangedEventArgs e2) => {
                 if (e2.DatabaseError != null)
                 {
                     Debug.LogError(e2.DatabaseError.Message);
@@ -173,11 +175,12 @@ public class universeTable : MonoBehaviour {
                     }
                 }
             };
+            listening = true;
             // int.Parse throws inside the continuation if a child value is not an integer.
-            totalKillsRef.GetValueAsync().ContinueWith(task => {
+            Task killsRead = totalKillsRef.GetValueAsync().ContinueWith(task => {
                 if (task.IsFaulted)
                 {
-                    
+                    Debug.LogError(task.Exception.Message);
                 }
                 else if (task.IsCompleted)
                 {
@@ -193,11 +196,11 @@ public class universeTable : MonoBehaviour {
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
 
-            
-            universe7Ref.GetValueAsync().ContinueWith(task => {
+            // Each universe read starts once the totals are in, as it takes its kill count from them.
+            killsRead.ContinueWith(read => universe7Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
                 if (task.IsFaulted)
                 {
-                
+                    Debug.LogError(task.Exception.Message);
                 }
                 else if (task.IsCompleted)
                 {
@@ -213,9 +216,6 @@ public class universeTable : MonoBehaviour {
                             count = count - 1;
                         }
                 }
-                // Set before the add so a universe with no fighters left still counts as finished
-                // and Update is not held back.
-                u7done = true;
                 // A universe with 0 left is not added, so it drops off the board.
                 if (count > 0)
                 {
@@ -223,16 +223,19 @@ public class universeTable : MonoBehaviour {
                     // 7→6, 9→7. The node's child order must follow this.
                     killCount(new uniObj(7, count, "Universe", "Beerus", "Whis", "Shin", "Gohan", "Kill Count : " + totalKillsList[6], u7Badge));
                 }
+                // Set after the add, and for a universe with no fighters left too. A read that can't
+                // make its entry (no kill totals) holds the redraw back.
+                u7done = true;
                     count = 0;
             }
             }, TaskScheduler.FromCurrentSynchronizationContext());
 
         // Same steps as the universe 7 read. Only the number, names, totalKills index and badge
         // differ.
-        universe6Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe6Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-             
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -246,19 +249,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u6done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(6, count, "Universe", "Champa", "Vados", "Fuwa", "Cabba", "Kill Count : " + totalKillsList[5], u6Badge));
                 }
+                u6done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe2Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe2Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-                
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -273,19 +276,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u2done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(2, count, "Universe", "Helles", "Sour", "Peru", "Brianne", "Kill Count : " + totalKillsList[2], u2Badge));
                 }
+                u2done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe3Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe3Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-              
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -299,19 +302,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u3done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(3, count, "Universe", "Mosco", "Campari", "Ea", "Paparoni", "Kill Count : " + totalKillsList[3], u3Badge));
                 }
+                u3done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe4Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe4Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-                
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -325,19 +328,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u4done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(4, count, "Universe", "Quitela", "Cognac", "Kuru", "unknown", "Kill Count : " + totalKillsList[4], u4Badge));
                 }
+                u4done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe9Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe9Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -351,19 +354,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u9done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(9, count, "Universe", "Sidra", "Mojito", "Roh", "unknown", "Kill Count : " + totalKillsList[7], u9Badge));
                 }
+                u9done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe11Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe11Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -378,19 +381,19 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u11done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(11, count, "Universe", "Belmond", "Marcarita", "Khai", "Toppo", "Kill Count : " + totalKillsList[1], u11Badge));
                 }
+                u11done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
 
-        universe10Ref.GetValueAsync().ContinueWith(task => {
+        killsRead.ContinueWith(read => universe10Ref.GetValueAsync()).Unwrap().ContinueWith(task => {
             if (task.IsFaulted)
             {
-
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
@@ -406,11 +409,11 @@ public class universeTable : MonoBehaviour {
                         count = count - 1;
                     }
                 }
-                u10done = true;
                 if (count > 0)
                 {
                     killCount(new uniObj(10, count, "Universe", "Rumsshi", "Cus", "Gowasu", "Murichim", "Kill Count : " + totalKillsList[0], u10Badge));
                 }
+                u10done = true;
                 count = 0;
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
@@ -431,8 +434,10 @@ public class universeTable : MonoBehaviour {
                 Debug.LogError(args.DatabaseError.Message);
                 return;
             }
-            // Cleared first so entries from the previous round are not shown twice.
+            // Cleared first so entries from the previous round are not shown twice, and the flags
+            // too, so reads of an unfinished round can't complete this one.
             finalUniverseList.Clear();
+            u2done = u3done = u4done = u6done = u7done = u9done = u10done = u11done = false;
 
             InitializeFirebase();
         }
@@ -453,7 +458,7 @@ public class universeTable : MonoBehaviour {
         int totalKills = 0;
         int killsLeft = (10*8);
         // With a single entry left, its badge is shown as the winner.
-        if(finalUniverseList.Count <= 1)
+        if(finalUniverseList.Count == 1)
         {
             winningContainer.GetComponent<Image>().sprite = finalUniverseList[0].Image;
         }

@@ -96,6 +96,9 @@ public class GodTubeTests
         s.Run("click listItem(Clone) 4", "click addtoqueue", "wait 0.5", "click listItem(Clone) 5", "click addtoqueue", "wait 0.5");
         s.Run("click forward", "wait 0.1");
         Assert.Equal(("What to do", "https://media.example/thegodsplot.mp4", true), (TextUnder(Player, "vidtitle"), Video.url, Video.isPlaying));
+        // Rewind restarts the clip that plays now, not the player's first one.
+        s.Run("click rewind", "wait 0.1");
+        Assert.Equal(("https://media.example/thegodsplot.mp4", true), (Video.url, Video.isPlaying));
         s.Run("wait 10");
         Assert.Equal(("God Ki in ToP", "https://media.example/godgoku.mp4"), (TextUnder(Player, "vidtitle"), Video.url));
         s.Run("click forward", "wait 0.1");

@@ -105,7 +105,7 @@ public class MainStageTests
     }
 
     [Fact]
-    public void LinksLoadTheirScenesBackReturnsAndExitQuitsClearingSettings()
+    public void LinksLoadTheirScenesBackReturnsAndExitQuitsKeepingSettings()
     {
         var s = new Session();
         foreach (string scene in new[] { "stats", "godtube", "zenoh", "universes" })
@@ -117,7 +117,8 @@ public class MainStageTests
         }
         s.Run("click fx", "click exit");
         Assert.True(Engine.QuitRequested);
-        Assert.Equal(-1, PlayerPrefs.GetInt("fx", -1));
+        s.Restart();
+        Assert.Equal("FX IS OFF", Text("fxText"));
     }
 
     [Fact]

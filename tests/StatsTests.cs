@@ -77,8 +77,16 @@ public class StatsTests
     [Fact]
     public void StandingsShowTheLastUniverseAsWinner()
     {
-        Open(s => s.Edit(Standings, root => EraseAllBut(root, "fighter1", 6)));
+        var s = Open(x => x.Edit(Standings, root => EraseAllBut(root, "fighter1", 6)));
         Assert.Equal(("u6badge", "1", "u6badge"), (Sprite("row1"), Texts("standings", 0)[0], Sprite("winningContainer")));
+        // With no universe left the totals still follow the database.
+        s.Edit(Standings, root =>
+        {
+            root["universes"]["universe6"]["fighter1"]["erased"] = "1";
+            root["universes"]["totalKills"]["universe6"] = "6";
+        });
+        s.Run("wait 0.2");
+        Assert.Equal(("FIGHTERS LEFT : 56", "u6badge"), (Text("fightersLeft"), Sprite("winningContainer")));
     }
 
     [Fact]

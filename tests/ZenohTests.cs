@@ -61,7 +61,8 @@ public class ZenohTests
         var s = new Session();
         s.Run("load zenoh", "click zenoh");
         Transform zenOh = Find("ZenOh(Clone)").transform;
-        Assert.Equal(600f, zenOh.position.y);
+        Assert.Equal((600f, 0.8f), (zenOh.position.y, zenOh.localScale.x));
+        Engine.TakeSounds();
         s.Run("wait 1.4");
         Assert.Equal(600f, zenOh.position.y);
         s.Run("wait 0.3", "click zenoh");
@@ -70,8 +71,11 @@ public class ZenohTests
         s.Run("wait 3");
         Assert.Equal(0, Count("ZenOh(Clone)"));
         Assert.False(ZenOhFalling.fallReady);
+        // The fall's sounds start once, not every frame.
+        Assert.Equal(1, Engine.TakeSounds().Count(c => c == "backing"));
         s.Run("click create");
-        Assert.Equal(600f, Find("ZenOh(Clone)").transform.position.y);
+        // The prefab keeps its own scale.
+        Assert.Equal((600f, 1f), (Find("ZenOh(Clone)").transform.position.y, Find("ZenOh(Clone)").transform.localScale.x));
         Assert.Equal(1, Count("ZenOh(Clone)"));
     }
 

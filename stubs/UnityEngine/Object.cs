@@ -62,6 +62,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isPrefab;
         internal bool keepOnLoad;
+        internal bool inactive;
 
         public string tag { get; set; } = "Untagged";
 
@@ -86,6 +87,9 @@ namespace UnityEngine
         public Scene scene => new Scene { name = Engine.SceneNameOf(this) };
 
         public bool CompareTag(string tag) => this.tag == tag;
+
+        /// <summary>An inactive object and its children are left out of the frame, Find and show.</summary>
+        public void SetActive(bool value) => inactive = !value;
 
         internal Component Attach(Component c)
         {

@@ -88,12 +88,14 @@ namespace UnityEngine
         public static float Clamp01(float t) => t < 0 ? 0 : t > 1 ? 1 : t;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-        public static float LerpAngle(float a, float b, float t)
+        /// <summary>The shortest turn from current to target, in -180..180.</summary>
+        public static float DeltaAngle(float current, float target)
         {
-            float delta = ((b - a) % 360f + 360f) % 360f;
-            if (delta > 180f) delta -= 360f;
-            return a + delta * Clamp01(t);
+            float delta = ((target - current) % 360f + 360f) % 360f;
+            return delta > 180f ? delta - 360f : delta;
         }
+
+        public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
     }
 
     public static class Time
