@@ -41,7 +41,7 @@ public class arrow_spin : MonoBehaviour
     /// <summary>
     /// Stops a second spin from starting while one is still turning.
     /// </summary>
-    private bool _isCorutineRunning;
+    private bool _isCoroutineRunning;
 
     void Start()
     {
@@ -169,11 +169,11 @@ public class arrow_spin : MonoBehaviour
         audioSource.loop = false;
     }
 
-    public IEnumerator MyCoroutine(float toAngle, string level)
+    public IEnumerator spinCoroutine(float toAngle, string level)
     {
         bool fadingOut = false;
 
-        _isCorutineRunning = true;
+        _isCoroutineRunning = true;
 
         if (!globals.fx)
         {
@@ -208,7 +208,7 @@ public class arrow_spin : MonoBehaviour
 
         yield return new WaitForSeconds(0f);
 
-        _isCorutineRunning = false;
+        _isCoroutineRunning = false;
 
         // These levels show the notice instead of loading; clearing changeLevel skips the load
         // below.
@@ -280,9 +280,9 @@ public class arrow_spin : MonoBehaviour
             audioSource.PlayOneShot(click, 0.5f);
         }
 
-        if (!_isCorutineRunning)
+        if (!_isCoroutineRunning)
         {
-            StartCoroutine(MyCoroutine(angle, levelName));
+            StartCoroutine(spinCoroutine(angle, levelName));
         }
     }
 }

@@ -15,7 +15,7 @@ public class destructionDone : MonoBehaviour
         // below fails.
         ps = GetComponentInChildren<ParticleSystem>();
 
-        StartCoroutine(MyCoroutine());
+        StartCoroutine(destructionCoroutine());
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class destructionDone : MonoBehaviour
         
     }
 
-    public IEnumerator MyCoroutine()
+    public IEnumerator destructionCoroutine()
     {
        
         if (!globals.fx)

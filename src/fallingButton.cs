@@ -33,12 +33,12 @@ public class fallingButton : MonoBehaviour {
 		GameObject go = Instantiate (zenOh, spawnPoint.transform.position, spawnPoint.transform.rotation);
 
 		go.transform.localScale = new Vector3 (.8f, .8f, .8f);
-		StartCoroutine (MyCoroutine ());
+		StartCoroutine (fallReadyCoroutine ());
 
 		}
 	}
 
-	public IEnumerator MyCoroutine()
+	public IEnumerator fallReadyCoroutine()
 	{
 		// fallReady turns true 1.5 seconds after the spawn.
 		yield return new WaitForSeconds(1.5f);
