@@ -141,10 +141,10 @@ public class DestroyUniverse : MonoBehaviour
     }
     void InitializeFirebase()
     {
-        var dependencyStatus = FirebaseApp.DefaultInstance;
-        FirebaseEditorExtensions.SetEditorDatabaseUrl(dependencyStatus, "https://game-database.example/");
+        FirebaseApp app = FirebaseApp.DefaultInstance;
+        FirebaseEditorExtensions.SetEditorDatabaseUrl(app, "https://game-database.example/");
 
-        DatabaseReference reference = FirebaseDatabase.GetInstance(dependencyStatus).GetReference("universes");
+        DatabaseReference reference = FirebaseDatabase.GetInstance(app).GetReference("universes");
 
         DatabaseReference u7ref = reference.Child("universe7");
         DatabaseReference u6ref = reference.Child("universe6");
@@ -192,21 +192,21 @@ public class DestroyUniverse : MonoBehaviour
                 // Counts down from ten, one step per fighter whose "erased" child reads "1". The
                 // universe counts as erased only at ten or more; for example, nine erased fighters
                 // leave 1 and nothing happens.
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;                     
+                        fightersLeft = fightersLeft - 1;                     
 
                     }
 
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     // Writing 0 here is what playDestructionAnimation detects as a change against
                     // the start-up snapshot.
@@ -214,7 +214,7 @@ public class DestroyUniverse : MonoBehaviour
                     playDestructionAnimation();                    
                 }
 
-                ers = 0;
+                fightersLeft = 0;
 
                 u7done = true;
 
@@ -234,14 +234,14 @@ public class DestroyUniverse : MonoBehaviour
                 u6done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -249,14 +249,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u6Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u6done = true;
 
 
@@ -275,14 +275,14 @@ public class DestroyUniverse : MonoBehaviour
                 u2done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -290,14 +290,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u2Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
 
                 u2done = true;
 
@@ -315,14 +315,14 @@ public class DestroyUniverse : MonoBehaviour
                 u3done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -330,14 +330,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u3Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u3done = true;
                
 
@@ -356,14 +356,14 @@ public class DestroyUniverse : MonoBehaviour
                 u4done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -371,14 +371,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u4Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u4done = true;
 
 
@@ -396,14 +396,14 @@ public class DestroyUniverse : MonoBehaviour
                 u9done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -411,14 +411,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u9Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u9done = true;
 
             }
@@ -435,14 +435,14 @@ public class DestroyUniverse : MonoBehaviour
                 u11done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -450,14 +450,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u11Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u11done = true;
 
             }
@@ -474,14 +474,14 @@ public class DestroyUniverse : MonoBehaviour
                 u10done = false;
 
                 DataSnapshot snapshot = task.Result;
-                int ers = 10;
+                int fightersLeft = 10;
 
                 foreach (var childSnapshot in snapshot.Children)
                 {
 
                     if (childSnapshot.Child("erased").GetValue(true).ToString() == "1")
                     {
-                        ers = ers - 1;
+                        fightersLeft = fightersLeft - 1;
 
 
                     }
@@ -489,14 +489,14 @@ public class DestroyUniverse : MonoBehaviour
 
                 }
 
-                if (ers < 1)
+                if (fightersLeft < 1)
                 {
                     PlayerPrefs.SetInt("u10Erased", 0);
                     playDestructionAnimation();
 
                 }
 
-                ers = 0;
+                fightersLeft = 0;
                 u10done = true;
 
             }

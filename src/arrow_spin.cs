@@ -110,9 +110,9 @@ public class arrow_spin : MonoBehaviour
                   {
                       for (int i = 0; i < snapshot.ChildrenCount; i++)
                       {
-                          int replace = i + 1;
+                          int universeNumber = i + 1;
 
-                          if (snapshot.Child("universe" + replace + "erased").GetValue(true).ToString().Equals("1"))
+                          if (snapshot.Child("universe" + universeNumber + "erased").GetValue(true).ToString().Equals("1"))
                           {
                               continue;
                           }

@@ -25,11 +25,11 @@ public class checkDatabase : MonoBehaviour
                 for (int i = 0; i < snapshot.ChildrenCount; i++)
                 {
                     // Fighter keys are numbered from 1, so index 0 maps to "fighter1".
-                    int c = i + 1;
-                    print("fighter index : " + snapshot.Child(universeReference + "fighter" + c));
+                    int fighterNumber = i + 1;
+                    print("fighter index : " + snapshot.Child(universeReference + "fighter" + fighterNumber));
                     // GetValue(true) returns the exported form, so the flag is compared as text
                     // and only the string "1" counts.
-                    if (snapshot.Child(universeReference + "fighter" + c).GetValue(true).ToString().Equals("1"))
+                    if (snapshot.Child(universeReference + "fighter" + fighterNumber).GetValue(true).ToString().Equals("1"))
                     {
                         continue;
                     }

@@ -13,13 +13,13 @@ public class globals : MonoBehaviour
         
         // The stored "music" value is the inverse of the music flag, so a stored true means music
         // is off.
-        bool old = PlayerUtils.GetBool("music");
+        bool storedMusic = PlayerUtils.GetBool("music");
         // The "fx" value is stored as is, unlike "music".
-        bool ox = PlayerUtils.GetBool("fx");
+        bool storedFx = PlayerUtils.GetBool("fx");
 
         language = PlayerUtils.GetString("Language");
 
-        if (old)
+        if (storedMusic)
         {
             music = false;
 
@@ -28,7 +28,7 @@ public class globals : MonoBehaviour
             music = true;
         }
 
-        if (ox)
+        if (storedFx)
         { 
             fx = true;
         } else

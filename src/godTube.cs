@@ -595,11 +595,11 @@ public class godTube : MonoBehaviour
         // order.
         channels.Sort();
 
-        foreach (godTubeChannelObjects vo in channels)
+        foreach (godTubeChannelObjects channel in channels)
         {
-            foreach(VideoObjects vo1 in vo.VideoList)
+            foreach(VideoObjects video in channel.VideoList)
             {
-                combinedList.Add(new videoChannelCombinedObjects(vo1, vo));
+                combinedList.Add(new videoChannelCombinedObjects(video, channel));
             }
          
         }
@@ -608,7 +608,7 @@ public class godTube : MonoBehaviour
         // that videoChannelCombinedObjects defines.
         combinedList.Sort();
 
-        foreach (videoChannelCombinedObjects gtco in combinedList)
+        foreach (videoChannelCombinedObjects combined in combinedList)
         {
             GameObject item = Instantiate(listItem) as GameObject;
             item.transform.SetParent(GridWithContent.transform, false);
@@ -620,36 +620,36 @@ public class godTube : MonoBehaviour
 
             // Tapping a row opens the player or the queue dialog. The channel avatar inside the
             // row gets its own channel listener.
-            AddItemListener(thisbutton, gtco.VO);
+            AddItemListener(thisbutton, combined.VO);
             foreach (Transform t in item.transform)
             {
                 if (t.gameObject.tag == "vidtitle")
                 {
-                    t.GetComponent<Text>().text = gtco.VO.VideoTitle;
+                    t.GetComponent<Text>().text = combined.VO.VideoTitle;
 
                 }
 
                 if (t.gameObject.tag == "viddescript")
                 {
-                    t.GetComponent<Text>().text = gtco.VO.VideoDescription;
+                    t.GetComponent<Text>().text = combined.VO.VideoDescription;
 
                 }
 
                 if (t.gameObject.tag == "uploadtime")
                 {
-                    t.GetComponent<Text>().text = gtco.GTCO.ChannelName+" - "+gtco.VO.Views + " - " + gtco.VO.UploadTime;
+                    t.GetComponent<Text>().text = combined.GTCO.ChannelName+" - "+combined.VO.Views + " - " + combined.VO.UploadTime;
 
                 }
 
                 if (t.gameObject.tag == "thumbnail")
                 {
-                    t.GetComponent<Image>().sprite = gtco.VO.Thumbnail;
+                    t.GetComponent<Image>().sprite = combined.VO.Thumbnail;
 
                     foreach (Transform T in t)
                     {
                         if (T.gameObject.tag == "vidlength")
                         {
-                            T.GetComponent<Text>().text = gtco.VO.Length;
+                            T.GetComponent<Text>().text = combined.VO.Length;
                         }
                     }
                 }
@@ -657,9 +657,9 @@ public class godTube : MonoBehaviour
 
                 if (t.gameObject.tag == "channelimage")
                 {
-                    t.GetComponent<Image>().sprite = gtco.GTCO.ChannelImage;
+                    t.GetComponent<Image>().sprite = combined.GTCO.ChannelImage;
                     Button anotherbutton = t.GetComponent<Button>();
-                    AddChannelListener(anotherbutton, gtco.GTCO);
+                    AddChannelListener(anotherbutton, combined.GTCO);
                 }
             }
         }
@@ -802,12 +802,12 @@ public class godTube : MonoBehaviour
 
                     if (c.gameObject.tag == "controls")
                     {
-                        Button canvas = c.GetComponent<Button>();
+                        Button controlsButton = c.GetComponent<Button>();
                         // controlsCanvas is the parent of the tapped control area, and every fade
                         // routine targets its CanvasGroup. It must be set before any FadeInAndOut
                         // runs.
                         controlsCanvas = c.parent.gameObject;
-                        AddCanvasListener(canvas);
+                        AddCanvasListener(controlsButton);
                     }
 
                 }
@@ -1210,9 +1210,9 @@ public class godTube : MonoBehaviour
         c.onClick.AddListener(() => goBack(go));
     }
 
-    void AddCanvasListener(Button canvas)
+    void AddCanvasListener(Button controls)
     {
-        canvas.onClick.AddListener(() => showOrHideControls());
+        controls.onClick.AddListener(() => showOrHideControls());
     }
 
     void AddDialogPlayListener(Button c, VideoObjects vo)

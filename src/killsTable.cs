@@ -169,7 +169,7 @@ public class killsTable : MonoBehaviour
         DatabaseReference databaseReference = FirebaseDatabase.GetInstance(app).GetReference("universes");
 
         DatabaseReference u7Reference = databaseReference.Child("universe7");
-        DatabaseReference u6rReference = databaseReference.Child("universe6");
+        DatabaseReference u6Reference = databaseReference.Child("universe6");
         DatabaseReference u2Reference = databaseReference.Child("universe2");
         DatabaseReference u3Reference = databaseReference.Child("universe3");
         DatabaseReference u4Reference = databaseReference.Child("universe4");
@@ -251,7 +251,7 @@ public class killsTable : MonoBehaviour
                 killCount(tempList);
             }
         }, TaskScheduler.FromCurrentSynchronizationContext());
-        u6rReference.GetValueAsync().ContinueWith(task => {
+        u6Reference.GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {
                 Debug.LogError(task.Exception.Message);

@@ -456,44 +456,44 @@ public class universeTable : MonoBehaviour {
     public void updateText()
     {
         int totalKills = 0;
-        int killsLeft = (10*8);
+        int fightersLeft = (10*8);
         // With a single entry left, its badge is shown as the winner.
         if(finalUniverseList.Count == 1)
         {
             winningContainer.GetComponent<Image>().sprite = finalUniverseList[0].Image;
         }
-        foreach (var childSnapshot in totalKillsList)
+        foreach (var kills in totalKillsList)
         {
-            totalKills = totalKills + childSnapshot;
+            totalKills = totalKills + kills;
         }
-        killsLeft = killsLeft - totalKills;
+        fightersLeft = fightersLeft - totalKills;
         // A language value other than these four leaves every label unchanged.
         switch (globals.language)
         {
 
             case "UK":
-                fighterLeftText.GetComponent<Text>().text = "FIGHTERS LEFT : " + killsLeft;
+                fighterLeftText.GetComponent<Text>().text = "FIGHTERS LEFT : " + fightersLeft;
                 eliminationsText.GetComponent<Text>().text = "ELIMINATIONS : " + totalKills;
                 winnersText.text = "WINNERS";
                 winfighterText.text = "FIGHTER";
                 winuniverseText.text = "UNIVERSE";
                 break;
             case "SPAIN":
-            fighterLeftText.GetComponent<Text>().text = "LUCHADORES IZQUIERDOS : " + killsLeft;
+            fighterLeftText.GetComponent<Text>().text = "LUCHADORES IZQUIERDOS : " + fightersLeft;
                 eliminationsText.GetComponent<Text>().text = "ELIMINACIONES : " + totalKills;
                 winnersText.text = "GANADORES";
                 winfighterText.text = "COMBATIENTE";
                 winuniverseText.text = "UNIVERSO";
                 break;
             case "FRENCH":
-            fighterLeftText.GetComponent<Text>().text = "FIGHTERS GAUCHE : " + killsLeft;
+            fighterLeftText.GetComponent<Text>().text = "FIGHTERS GAUCHE : " + fightersLeft;
                 eliminationsText.GetComponent<Text>().text = "ÉLIMINATIONS : " + totalKills;
                 winnersText.text = "GAGNANTS";
                 winfighterText.text = "COMBATTANT";
                 winuniverseText.text = "UNIVERS";
                 break;
             case "ITALIAN":
-            fighterLeftText.GetComponent<Text>().text = "I COMBATTENTI A SINISTRA : " + killsLeft;
+            fighterLeftText.GetComponent<Text>().text = "I COMBATTENTI A SINISTRA : " + fightersLeft;
                 eliminationsText.GetComponent<Text>().text = "ELISIONI : " + totalKills;
                 winnersText.text = "VINCITORI";
                 winfighterText.text = "COMBATTENTE";
