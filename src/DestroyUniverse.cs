@@ -617,42 +617,42 @@ public class DestroyUniverse : MonoBehaviour
             // example when the scene opens after an earlier erase.
             if (u2 == 0)
             {
-                universeBadges[10].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[0];
+                universeBadges[10].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[0];
             }
 
             if (u3 == 0)
             {
-                universeBadges[7].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[1];
+                universeBadges[7].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[1];
             }
 
             if (u4 == 0)
             {
-                universeBadges[2].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[2];
+                universeBadges[2].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[2];
             }
 
             if (u6 == 0)
             {
-                universeBadges[6].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[3];
+                universeBadges[6].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[3];
             }
 
             if (u7 == 0)
             {
-                universeBadges[0].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[4];
+                universeBadges[0].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[4];
             }
 
             if (u9 == 0)
             {
-                universeBadges[8].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[5];
+                universeBadges[8].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[5];
             }
 
             if (u10 == 0)
             {
-                universeBadges[1].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[6];
+                universeBadges[1].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[6];
             }
 
             if (u11 == 0)
             {
-                universeBadges[4].gameObject.GetComponent<Image>().sprite = universeDestroyedBadgeSprites[7];
+                universeBadges[4].GetComponent<Image>().sprite = universeDestroyedBadgeSprites[7];
             }
         } 
 

@@ -59,7 +59,6 @@ public class arrow_spin : MonoBehaviour
     {
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance,
                  "https://YOUR-FIREBASE-PROJECT.firebaseio.com/");
-        DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
         FirebaseDatabase.DefaultInstance
           .GetReference(universeReference)
           .GetValueAsync().ContinueWith(task =>
@@ -74,8 +73,6 @@ public class arrow_spin : MonoBehaviour
 
                   for (int i = 0; i < snapshot.ChildrenCount; i++)
                   {
-                      int replace = i + 1;
-
                       if (snapshot.Child(universeReference + "erased").GetValue(true).ToString().Equals("1"))
                       {
                           continue;
@@ -93,7 +90,6 @@ public class arrow_spin : MonoBehaviour
     {
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance,
                  "https://YOUR-FIREBASE-PROJECT.firebaseio.com/");
-        DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
         FirebaseDatabase.DefaultInstance
           .GetReference("YOUR-FIREBASE-PROJECT")
           .GetValueAsync().ContinueWith(task =>
@@ -260,7 +256,7 @@ public class arrow_spin : MonoBehaviour
         // The notice stays for three seconds.
         yield return new WaitForSeconds(3);
 
-        Destroy(text.gameObject);
+        Destroy(text);
     }
 
     public void SetLevelName(string name)

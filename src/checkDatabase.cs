@@ -13,7 +13,6 @@ public class checkDatabase : MonoBehaviour
     public void checkDB(string universeReference)
     {
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://game-database.example/");
-        DatabaseReference reference = FirebaseDatabase.DefaultInstance.RootReference;
         FirebaseDatabase.DefaultInstance.GetReference(universeReference).GetValueAsync().ContinueWith(task => {
             if (task.IsFaulted)
             {

@@ -610,7 +610,7 @@ public class godTube : MonoBehaviour
 
         foreach (videoChannelCombinedObjects combined in combinedList)
         {
-            GameObject item = Instantiate(listItem) as GameObject;
+            GameObject item = Instantiate(listItem);
             item.transform.SetParent(GridWithContent.transform, false);
          
 
@@ -1005,7 +1005,7 @@ public class godTube : MonoBehaviour
                       
             foreach (VideoObjects vo in channel.VideoList)
             {
-                GameObject item = Instantiate(listItem) as GameObject;
+                GameObject item = Instantiate(listItem);
                 item.transform.SetParent(channelcontent.transform, false);
                 Button thisbutton = item.GetComponent<Button>();
                 AddItemListener(thisbutton, vo);

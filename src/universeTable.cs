@@ -472,29 +472,29 @@ public class universeTable : MonoBehaviour {
         {
 
             case "UK":
-                fighterLeftText.GetComponent<Text>().text = "FIGHTERS LEFT : " + fightersLeft;
-                eliminationsText.GetComponent<Text>().text = "ELIMINATIONS : " + totalKills;
+                fighterLeftText.text = "FIGHTERS LEFT : " + fightersLeft;
+                eliminationsText.text = "ELIMINATIONS : " + totalKills;
                 winnersText.text = "WINNERS";
                 winfighterText.text = "FIGHTER";
                 winuniverseText.text = "UNIVERSE";
                 break;
             case "SPAIN":
-            fighterLeftText.GetComponent<Text>().text = "LUCHADORES IZQUIERDOS : " + fightersLeft;
-                eliminationsText.GetComponent<Text>().text = "ELIMINACIONES : " + totalKills;
+            fighterLeftText.text = "LUCHADORES IZQUIERDOS : " + fightersLeft;
+                eliminationsText.text = "ELIMINACIONES : " + totalKills;
                 winnersText.text = "GANADORES";
                 winfighterText.text = "COMBATIENTE";
                 winuniverseText.text = "UNIVERSO";
                 break;
             case "FRENCH":
-            fighterLeftText.GetComponent<Text>().text = "FIGHTERS GAUCHE : " + fightersLeft;
-                eliminationsText.GetComponent<Text>().text = "ÉLIMINATIONS : " + totalKills;
+            fighterLeftText.text = "FIGHTERS GAUCHE : " + fightersLeft;
+                eliminationsText.text = "ÉLIMINATIONS : " + totalKills;
                 winnersText.text = "GAGNANTS";
                 winfighterText.text = "COMBATTANT";
                 winuniverseText.text = "UNIVERS";
                 break;
             case "ITALIAN":
-            fighterLeftText.GetComponent<Text>().text = "I COMBATTENTI A SINISTRA : " + fightersLeft;
-                eliminationsText.GetComponent<Text>().text = "ELISIONI : " + totalKills;
+            fighterLeftText.text = "I COMBATTENTI A SINISTRA : " + fightersLeft;
+                eliminationsText.text = "ELISIONI : " + totalKills;
                 winnersText.text = "VINCITORI";
                 winfighterText.text = "COMBATTENTE";
                 winuniverseText.text = "UNIVERSO";
