@@ -580,7 +580,7 @@ public class godTube : MonoBehaviour
         sorbetvideos.Add(new VideoObjects("4:49", sorbetVid4Name, sorbetVid4Description, "68,702"+views, "4"+days, resurectedfrieza, "https://media.example/friezaressurected.mp4"));
 
         // Only the Gowasu channel gets 10 as the first argument, and the other channels get 0.
-        // That value is presumably what the channel sort uses.
+        // The channel sort orders by that value, so the Gowasu channel comes last.
         channels.Add(new godTubeChannelObjects(10, "50,281"+subscribers, gowasuChannelName, gowasuChannelDescription , gowasuchannelSprite, gowasubannerSprite, gowasuvideos));
         channels.Add(new godTubeChannelObjects(0, "6.464,799,180,025,659,148,001"+subscribers, grandpriestChannelName, grandpriestChannelDescription, gpchannelSprite, gpbannerSprite, gpvideos));
         channels.Add(new godTubeChannelObjects(0, "34"+subscribers, jacoChannelName, jacoChannelDescription, jacochannelSprite, jacobannerSprite, jacovideos));
