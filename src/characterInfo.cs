@@ -70,7 +70,7 @@ public class characterInfo : MonoBehaviour {
             foreach (Transform child in go.transform) {
                 if (child.gameObject.tag == "infoclose") {
                     Button a = child.GetComponent<Button> ();
-                    AddThisListener (a, go);
+                    AddFirstListener (a, go);
 
                 }
                 if (child.gameObject.tag == "info") {
@@ -741,7 +741,7 @@ public class characterInfo : MonoBehaviour {
                 if (child.gameObject.tag == "infoclose") {
                         Button a = child.GetComponent<Button>();
 
-						AddPreviousListener (a,go);
+						AddDestroyListener (a,go);
 
 					}
 
@@ -776,12 +776,12 @@ public class characterInfo : MonoBehaviour {
     }
 
 
-	private void AddPreviousListener(Button a,GameObject go)
+	private void AddDestroyListener(Button a,GameObject go)
 	{
 		a.onClick.AddListener(() => { destroyDialog(go); });
 
 	}
-    private void AddThisListener(Button a, GameObject go)
+    private void AddFirstListener(Button a, GameObject go)
     {
         a.onClick.AddListener(() => { firstDestroyDialog(go); });
 
